@@ -1,0 +1,44 @@
+using System.Windows;
+using InfoSvc.Data;
+using InfoSvc.Data.WPP;
+
+namespace WPP_Console
+{
+    /// <summary>
+    /// Interaction logic for BatchClearWindow.xaml
+    /// </summary>
+    public partial class BatchClearWindow : Window
+    {
+        public BatchClearWindow()
+        {
+            InitializeComponent();
+        }
+
+        private void ClearButton_Click(object sender, RoutedEventArgs e)
+        {
+            InvokeResponse resp;
+            DateGroup dates = new DateGroup();
+            // SelectedDate.Value throws InvalidOperationException if either picker has no date
+            // chosen.
+            dates.StartDate = dpFrom.SelectedDate.Value;
+            dates.EndDate = dpTo.SelectedDate.Value;
+            dates.DateType = DateType.CLEARED;
+            // BatchClear returns null when the POST fails, and resp.ResponseCode below then throws
+            // NullReferenceException.
+            resp = ServiceClient.BatchClear(dates);
+            if (resp.ResponseCode == InvokeResponseCode.Success)
+            {
+                MessageBox.Show("Orders have been successfully cleared.");
+            }
+            else
+            {
+                MessageBox.Show("Web Package Pro has encountered and error\n\nCode: " + resp.ResponseCode.ToString() + "\n\nPlease contact your system administrator.");
+            }
+        }
+
+        private void CancelButton_Click(object sender, RoutedEventArgs e)
+        {
+            this.Close();
+        }
+    }
+}

@@ -1,0 +1,49 @@
+namespace WPP_Console
+{
+    using System.Windows;
+    using System.Windows.Controls;
+    using System.Drawing.Printing;
+    using System.Configuration;
+
+    /// <summary>
+    /// Interaction logic for PrintSettingsWindow.xaml
+    /// </summary>
+    public partial class PrintSettingsWindow : Window
+    {
+        public PrintSettingsWindow()
+        {
+            InitializeComponent();
+            // The list shows every installed printer, not just label printers, so the user has to
+            // pick a suitable one.
+            foreach (string s in PrinterSettings.InstalledPrinters)
+            {
+                comboBox1.Items.Add(s);
+            }
+        }
+
+        private void button1_Click(object sender, RoutedEventArgs e)
+        {
+            this.Close();
+        }
+
+        private void button2_Click(object sender, RoutedEventArgs e)
+        {
+            // Save without a selection keeps the window open and leaves the printer setting
+            // unchanged.
+            if (this.comboBox1.SelectedIndex == -1)
+            {
+                MessageBox.Show("Please make a selection. Also ensure that your selection is a printer running Zebra label printer drivers.");
+                return;
+            }
+            else
+            {
+                if (this.comboBox1.SelectedIndex >= 0)
+                    ConfigurationManager.AppSettings["printer_name"] = this.comboBox1.SelectedItem.ToString();
+
+                // Reading the value back shows the user the printer name that is now set.
+                MessageBox.Show(ConfigurationManager.AppSettings["printer_name"].ToString());
+                this.Close();
+            }
+        }
+    }
+}

@@ -1,0 +1,261 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Text;
+using Newtonsoft.Json;
+using System.Windows;
+
+using InfoSvc.Data;
+using InfoSvc.Data.WPP;
+using Newtonsoft.Json.Converters;
+using System.Net.Security;
+using System.Security.Cryptography.X509Certificates;
+
+namespace WPP_Console
+{
+    /// <summary>
+    /// Static holder for the service credentials and the JSON calls to the info service; every call
+    /// shares the same address, username and password.
+    /// </summary>
+    public static class ServiceClient
+    {
+        /// <summary>
+        /// Relative paths such as "wpp/package" are appended directly to this address, so it must
+        /// keep its trailing slash.
+        /// </summary>
+        private static string ServiceAddress = "https://www.lorbezainfo.miveren.com/infoservice/";
+
+        private static string username = "";
+        private static string password = "";
+        /// <summary>
+        /// Read on each request when the NetworkCredential is built, so set it before any service
+        /// call is made.
+        /// </summary>
+        public static string Username
+        {
+            get { return username;  }
+            set { username = value; }
+        }
+        public static string Password
+        {
+            get { return password; }
+            set { password = value; }
+        }
+
+        /// <summary>
+        /// Generic method to return Orders based on input parameters.
+        /// </summary>
+        /// <param name="oq">OrderQuery object</param>
+        public static Order[] GetOrders(OrderQuery oq)
+        {
+            // The serialized query is not sent anywhere below; the orders come from the literal
+            // JSON in the try block.
+            string jsonQuery = JsonConvert.SerializeObject(oq);
+
+            string text = "";
+            try
+            {
+                // Dates in this text use the "\/Date(milliseconds)\/" form, counted in
+                // milliseconds from the Unix epoch, which Json.NET reads into DateTime values.
+                text = "[{\"GetResponse\":null,\"InvokeResponse\":null,\"Cancelled\":false,\"Cleared\":false,\"Complete\":true,\"OrderBillingName\":\"First Last\",\"OrderCompleteDate\":\"\\/Date(1357651036000)\\/\",\"OrderCreationDate\":\"\\/Date(1351555200000)\\/\",\"OrderID\":1,\"OrderNumber\":\"38625\",\"OrderProcessDate\":\"\\/Date(1342224000000)\\/\",\"OrderShippingName\":\"First Last\",\"OrderTransactionDate\":\"\\/Date(1351728000000)\\/\",\"Packages\":[{\"GetResponse\":null,\"InvokeResponse\":null,\"Cancelled\":false,\"Complete\":true,\"CustomerIdentifier\":\"HI_fe32423444\",\"MultiBox\":false,\"OrderItems\":[{\"GetResponse\":null,\"InvokeResponse\":null,\"ItemCustomerNotes\":\"\",\"ItemDescription\":\"Test Item\",\"ItemNumber\":\"1\",\"ItemPossku\":\"3403084752\",\"ItemQuantity\":7,\"OrderItemID\":1}],\"PackageDateBoxed\":\"\\/Date(1349049600000)\\/\",\"PackageID\":1,\"PackageNumber\":\"43602\",\"PackagePickupDate\":\"\\/Date(1357651036000)\\/\",\"PackageStatus\":null}],\"Phone\":\"5555556247     \"},{\"GetResponse\":null,\"InvokeResponse\":null,\"Cancelled\":false,\"Cleared\":false,\"Complete\":false,\"OrderBillingName\":\"First Last\",\"OrderCompleteDate\":null,\"OrderCreationDate\":\"\\/Date(1357292460000)\\/\",\"OrderID\":2,\"OrderNumber\":\"123446204\",\"OrderProcessDate\":\"\\/Date(1345898100000)\\/\",\"OrderShippingName\":\"First Last\",\"OrderTransactionDate\":\"\\/Date(1345838820000)\\/\",\"Packages\":[{\"GetResponse\":null,\"InvokeResponse\":null,\"Cancelled\":false,\"Complete\":false,\"CustomerIdentifier\":null,\"MultiBox\":false,\"OrderItems\":[{\"GetResponse\":null,\"InvokeResponse\":null,\"ItemCustomerNotes\":\"\",\"ItemDescription\":\"CLASSNOTES-HUMN 2434-F12 new\",\"ItemNumber\":\"9781453402153\",\"ItemPossku\":\"9781453402153\",\"ItemQuantity\":1,\"OrderItemID\":2},{\"GetResponse\":null,\"InvokeResponse\":null,\"ItemCustomerNotes\":\"\",\"ItemDescription\":\"(U)WORLD MYTHOLOGY used\",\"ItemNumber\":\"9780195307528\",\"ItemPossku\":\"2900195307527\",\"ItemQuantity\":1,\"OrderItemID\":3},{\"GetResponse\":null,\"InvokeResponse\":null,\"ItemCustomerNotes\":\"\",\"ItemDescription\":\"(U)YOU MAY ASK YOURSELF used\",\"ItemNumber\":\"9780393935172\",\"ItemPossku\":\"2900393935171\",\"ItemQuantity\":1,\"OrderItemID\":4}],\"PackageDateBoxed\":\"\\/Date(1349049600000)\\/\",\"PackageID\":2,\"PackageNumber\":\"59110\",\"PackagePickupDate\":null,\"PackageStatus\":null}],\"Phone\":\"5555551357     \"},{\"GetResponse\":null,\"InvokeResponse\":null,\"Cancelled\":false,\"Cleared\":false,\"Complete\":false,\"OrderBillingName\":\"First Last\",\"OrderCompleteDate\":null,\"OrderCreationDate\":\"\\/Date(1357292460000)\\/\",\"OrderID\":3,\"OrderNumber\":\"123438212\",\"OrderProcessDate\":\"\\/Date(1345897620000)\\/\",\"OrderShippingName\":\"First Last\",\"OrderTransactionDate\":\"\\/Date(1345838820000)\\/\",\"Packages\":[{\"GetResponse\":null,\"InvokeResponse\":null,\"Cancelled\":false,\"Complete\":false,\"CustomerIdentifier\":null,\"MultiBox\":false,\"OrderItems\":[{\"GetResponse\":null,\"InvokeResponse\":null,\"ItemCustomerNotes\":\"\",\"ItemDescription\":\"i>clicker2 Item\",\"ItemNumber\":\"W11240\",\"ItemPossku\":\"1429280476\",\"ItemQuantity\":1,\"OrderItemID\":5}],\"PackageDateBoxed\":\"\\/Date(1345897620000)\\/\",\"PackageID\":3,\"PackageNumber\":\"59108\",\"PackagePickupDate\":null,\"PackageStatus\":null}],\"Phone\":\"5555555801     \"},{\"GetResponse\":null,\"InvokeResponse\":null,\"Cancelled\":false,\"Cleared\":false,\"Complete\":false,\"OrderBillingName\":\"First Last\",\"OrderCompleteDate\":null,\"OrderCreationDate\":\"\\/Date(1357292460000)\\/\",\"OrderID\":4,\"OrderNumber\":\"123435305\",\"OrderProcessDate\":\"\\/Date(1345893420000)\\/\",\"OrderShippingName\":\"First Last\",\"OrderTransactionDate\":\"\\/Date(1345841160000)\\/\",\"Packages\":[{\"GetResponse\":null,\"InvokeResponse\":null,\"Cancelled\":false,\"Complete\":false,\"CustomerIdentifier\":null,\"MultiBox\":false,\"OrderItems\":[{\"GetResponse\":null,\"InvokeResponse\":null,\"ItemCustomerNotes\":\"\",\"ItemDescription\":\"CHEM 1145 LAB MANUAL 11\\/12 new\",\"ItemNumber\":\"9781453401088\",\"ItemPossku\":\"9781453401088\",\"ItemQuantity\":1,\"OrderItemID\":6},{\"GetResponse\":null,\"InvokeResponse\":null,\"ItemCustomerNotes\":\"\",\"ItemDescription\":\"(U)LONE RANGER+TONTO FISTFIGHT IN HEAVEN used\",\"ItemNumber\":\"9780802141675\",\"ItemPossku\":\"2900802141674\",\"ItemQuantity\":1,\"OrderItemID\":7},{\"GetResponse\":null,\"InvokeResponse\":null,\"ItemCustomerNotes\":\"\",\"ItemDescription\":\"(U)TOURISTS OF HISTORY used\",\"ItemNumber\":\"9780822341222\",\"ItemPossku\":\"2900822341221\",\"ItemQuantity\":1,\"OrderItemID\":8}],\"PackageDateBoxed\":\"\\/Date(1345893420000)\\/\",\"PackageID\":4,\"PackageNumber\":\"59056\",\"PackagePickupDate\":null,\"PackageStatus\":null}],\"Phone\":\"5555553997     \"},{\"GetResponse\":null,\"InvokeResponse\":null,\"Cancelled\":false,\"Cleared\":false,\"Complete\":false,\"OrderBillingName\":\"First Last\",\"OrderCompleteDate\":null,\"OrderCreationDate\":\"\\/Date(1357292460000)\\/\",\"OrderID\":5,\"OrderNumber\":\"123419213\",\"OrderProcessDate\":\"\\/Date(1345893780000)\\/\",\"OrderShippingName\":\"First Last\",\"OrderTransactionDate\":\"\\/Date(1345841940000)\\/\",\"Packages\":[{\"GetResponse\":null,\"InvokeResponse\":null,\"Cancelled\":false,\"Complete\":false,\"CustomerIdentifier\":null,\"MultiBox\":false,\"OrderItems\":[{\"GetResponse\":null,\"InvokeResponse\":null,\"ItemCustomerNotes\":\"\",\"ItemDescription\":\"(U)WRITING TODAY,BRIEF ED. used\",\"ItemNumber\":\"9780205230402\",\"ItemPossku\":\"2900205230401\",\"ItemQuantity\":1,\"OrderItemID\":9}],\"PackageDateBoxed\":\"\\/Date(1345893780000)\\/\",\"PackageID\":5,\"PackageNumber\":\"59061\",\"PackagePickupDate\":null,\"PackageStatus\":null}],\"Phone\":\"5555550668     \"}]";
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.ToString());
+            }
+
+            Order[] orders;
+            try
+            {
+                // Json.NET throws ArgumentNullException when the text is null; malformed JSON
+                // raises a different exception that is not caught here.
+                orders = (Order[])JsonConvert.DeserializeObject(text, typeof(Order[]));
+            }
+            catch (ArgumentNullException)
+            {
+                // On null data the caller still receives a one-element array, so it must check
+                // GetResponse.ErrorMessage instead of testing for null or an empty result.
+                orders = new Order[1];
+                orders[0] = new Order();
+                orders[0].GetResponse = new GetResponse();
+                orders[0].GetResponse.ErrorMessage = "Data returned was null.";
+            }
+            return orders;
+        }
+
+        /// <summary>
+        /// Wrapper method to make InfoService rest API calls for updating Package data.
+        /// </summary>
+        public static InvokeResponse UpdatePackage(Package p)
+        {
+            string url = "wpp/package";
+            string json = JsonConvert.SerializeObject(p);
+            // CallPutService does not catch WebException, so a failed request propagates to the
+            // caller of UpdatePackage.
+            string text = CallPutService(url, json);
+            // The reply body must be a JSON InvokeResponse; an empty body deserializes to null.
+            InvokeResponse resp = (InvokeResponse)JsonConvert.DeserializeObject(text, typeof(InvokeResponse));
+            return resp;
+        }
+
+        /// <summary>
+        /// Wrapper method to make InfoService rest API calls for updating Order data.
+        /// </summary>
+        public static InvokeResponse UpdateOrder(Order o)
+        {
+            string url = "wpp/order";
+            string json = JsonConvert.SerializeObject(o);
+            // CallPutService lets a WebException propagate out of UpdateOrder unhandled.
+            string text = CallPutService(url, json);
+            InvokeResponse resp = (InvokeResponse)JsonConvert.DeserializeObject(text, typeof(InvokeResponse));
+            return resp;
+        }
+        
+        /// <summary>
+        /// Wrapper method to make InfoService rest API calls for batch clearing Orders in a date range.
+        /// Datetype: 5 = CLEARED
+        /// </summary>
+        public static InvokeResponse BatchClear(DateGroup dg)
+        {
+            string url = "wpp/clear";
+            string json = JsonConvert.SerializeObject(dg);
+            // CallPostService returns null after a WebException, which it has already shown to the
+            // user in a message box.
+            string text = CallPostService(url, json);
+            // With null text Json.NET throws ArgumentNullException here, so a failed POST reaches
+            // the caller as an exception rather than as a null response.
+            InvokeResponse resp = (InvokeResponse)JsonConvert.DeserializeObject(text, typeof(InvokeResponse));
+            return resp;
+        }
+
+        #region "InfoService Rest Generic Methods"
+        private static string CallGetService(string url)
+        {
+            // The url parameter is relative; it is reassigned here to the full address.
+            url = ServiceAddress + url;
+
+            HttpWebRequest req = (HttpWebRequest)HttpWebRequest.Create(url);
+            req.Method = "GET";
+            req.Credentials = new NetworkCredential(username, password);
+            req.ContentType = "application/x-www-form-urlencoded";
+
+            // This callback is process-wide on ServicePointManager, so setting it also affects
+            // every other HTTPS request in the application; it accepts a certificate only when
+            // there are no SSL policy errors.
+            ServicePointManager.ServerCertificateValidationCallback = new RemoteCertificateValidationCallback(delegate(object sender2, X509Certificate certificate, X509Chain chain, SslPolicyErrors sslPolicyErrors)
+            {
+                return sslPolicyErrors == SslPolicyErrors.None;
+            });
+            HttpWebResponse resp;
+            Encoding enc = Encoding.GetEncoding("utf-8"); //Simple hack to ensure UTF-8 character set
+
+            string ret = string.Empty;
+            StreamReader sr;
+
+            try
+            {
+                resp = (HttpWebResponse)req.GetResponse();
+                enc = Encoding.GetEncoding("utf-8"); //Simple hack to ensure UTF-8 character set
+                sr = new StreamReader(resp.GetResponseStream(), enc);
+                ret = sr.ReadToEnd();
+                sr.Close();
+                resp.Close();
+            }
+            catch (WebException ex)
+            {
+                // Errors come back as ordinary text in the returned string, so callers cannot tell
+                // a failure from a real body without inspecting its content.
+                ret = "A Web Exception has occurred\n\n" + ex.Message;
+            }
+
+            return ret;
+        }
+
+        /// <summary>
+        /// Generic method to accept the uri, data(JSON format), and make a PUT request to InfoService.
+        /// </summary>
+        private static string CallPutService(string uriTemplate, string jsonData)
+        {
+            string url = ServiceAddress + uriTemplate;
+
+            // The byte array is not used; the body is written through a StreamWriter, which also
+            // defaults to UTF-8.
+            byte[] data = UTF8Encoding.UTF8.GetBytes(jsonData);
+
+            HttpWebRequest req = (HttpWebRequest)HttpWebRequest.Create(url);
+            req.Method = "PUT";
+            req.Credentials = new NetworkCredential(username, password);
+            req.ContentType = "application/x-www-form-urlencoded";
+
+            ServicePointManager.ServerCertificateValidationCallback = new RemoteCertificateValidationCallback(delegate(object sender2, X509Certificate certificate, X509Chain chain, SslPolicyErrors sslPolicyErrors)
+            {
+                { return sslPolicyErrors == SslPolicyErrors.None; }
+            });
+
+            using (StreamWriter body = new StreamWriter(req.GetRequestStream()))
+            {
+                body.Write(jsonData);
+                // Every request body, including any user data it holds, is echoed to the console
+                // output.
+                System.Console.WriteLine(jsonData);
+                body.Close();
+            }
+
+            // Any exception from GetResponse, including 4xx and 5xx statuses that WebException
+            // reports, propagates to the caller, and the response is not closed on that path.
+            HttpWebResponse resp = (HttpWebResponse)req.GetResponse();
+            using (StreamReader sr = new StreamReader(resp.GetResponseStream()))
+            {
+                string text = sr.ReadToEnd();
+                return text;
+            }
+        }
+
+        private static string CallPostService(string uriTemplate, string jsonData)
+        {
+            HttpWebResponse resp = null;
+            try
+            {
+                string url = ServiceAddress + uriTemplate;
+
+                byte[] data = UTF8Encoding.UTF8.GetBytes(jsonData);
+
+                HttpWebRequest req = (HttpWebRequest)HttpWebRequest.Create(url);
+                req.Method = "POST";
+                req.Credentials = new NetworkCredential(username, password);
+                req.ContentType = "application/x-www-form-urlencoded";
+
+                ServicePointManager.ServerCertificateValidationCallback = new RemoteCertificateValidationCallback(delegate(object sender2, X509Certificate certificate, X509Chain chain, SslPolicyErrors sslPolicyErrors)
+                {
+                    { return sslPolicyErrors == SslPolicyErrors.None; }
+                });
+
+                using (StreamWriter writer = new StreamWriter(req.GetRequestStream()))
+                {
+                    writer.Write(jsonData);
+                    System.Console.WriteLine(jsonData);
+                    writer.Close();
+                }
+
+                // GetResponse throws WebException for HTTP error statuses, so only a successful
+                // response reaches the read below.
+                resp = (HttpWebResponse)req.GetResponse();
+            }
+            catch (WebException ex)
+            {
+                if (ex.Status == WebExceptionStatus.Timeout)
+                    MessageBox.Show("The request timed out. If this problem persists, please contact your system administrator");
+                else
+                    MessageBox.Show(ex.ToString() + "\n\n" + "An error occured when sending the request to the server." + "\n\nError Code: " + ex.Status);
+                // Callers receive null here, not an error body.
+                return null;
+            }
+            using (StreamReader sr = new System.IO.StreamReader(resp.GetResponseStream()))
+            {
+                string text = sr.ReadToEnd();
+                return text;
+            }
+        }
+        #endregion
+    }
+}
