@@ -22,11 +22,11 @@ namespace WPP_Console
             // chosen.
             dates.StartDate = dpFrom.SelectedDate.Value;
             dates.EndDate = dpTo.SelectedDate.Value;
-            dates.DateType = DateType.CLEARED;
+            dates.DateType = DateType.BATCH_CLEAR;
             // BatchClear returns null when the POST fails, and resp.ResponseCode below then throws
             // NullReferenceException.
             resp = ServiceClient.BatchClear(dates);
-            if (resp.ResponseCode == InvokeResponseCode.Success)
+            if (resp.ResponseCode == InvokeResponseCode.INVOKE_OK)
             {
                 MessageBox.Show("Orders have been successfully cleared.");
             }

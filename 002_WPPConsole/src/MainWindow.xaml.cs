@@ -755,28 +755,28 @@ namespace WPP_Console
             {
                 for (int i = 0; i < currentQuery.Dates.Length; i++)
                 {
-                    if (currentQuery.Dates[i].DateType == DateType.OrderCreation)
+                    if (currentQuery.Dates[i].DateType == DateType.ORDER_CREATION)
                     {
                         dates[1].StartDate = currentQuery.Dates[i].StartDate;
                         dates[1].EndDate = currentQuery.Dates[i].EndDate;
                         OrderCreationStartDate.SelectedDate = currentQuery.Dates[i].StartDate;
                         OrderCreationEndDate.SelectedDate = currentQuery.Dates[i].EndDate;
                     }
-                    else if (currentQuery.Dates[i].DateType == DateType.OrderProcess)
+                    else if (currentQuery.Dates[i].DateType == DateType.ORDER_PROCESS)
                     {
                         dates[0].StartDate = currentQuery.Dates[i].StartDate;
                         dates[0].EndDate = currentQuery.Dates[i].EndDate;
                         OrderProcessStartDate.SelectedDate = currentQuery.Dates[i].StartDate;
                         OrderProcessEndDate.SelectedDate = currentQuery.Dates[i].EndDate;
                     }
-                    else if (currentQuery.Dates[i].DateType == DateType.OrderTransaction)
+                    else if (currentQuery.Dates[i].DateType == DateType.ORDER_TRANSACTION)
                     {
                         dates[2].StartDate = currentQuery.Dates[i].StartDate;
                         dates[2].EndDate = currentQuery.Dates[i].EndDate;
                         OrderTransactionStartDate.SelectedDate = currentQuery.Dates[i].StartDate;
                         OrderTransactionEndDate.SelectedDate = currentQuery.Dates[i].EndDate;
                     }
-                    else if (currentQuery.Dates[i].DateType == DateType.PackageBoxed)
+                    else if (currentQuery.Dates[i].DateType == DateType.PACKAGE_BOXED)
                     {
                         dates[3].StartDate = currentQuery.Dates[i].StartDate;
                         dates[3].EndDate = currentQuery.Dates[i].EndDate;

@@ -376,7 +376,7 @@ namespace WPP_Console
             // Sends the whole order, including flags and dates set by CheckOrderStatus.
             InvokeResponse response = ServiceClient.UpdateOrder(currentOrder);
 
-            if (response.ResponseCode == InvokeResponseCode.Ok)
+            if (response.ResponseCode == InvokeResponseCode.INVOKE_OK)
                 MessageBox.Show("Order was successfully updated!");
             else
                 MessageBox.Show("An Error Occurred with Status Code: " + response.ResponseCode + "\nPlease try again. If this error persists, please contact your System Administrator.");

@@ -113,7 +113,7 @@ namespace WPP_Console
         
         /// <summary>
         /// Wrapper method to make InfoService rest API calls for batch clearing Orders in a date range.
-        /// Datetype: 5 = CLEARED
+        /// Datetype: 5 = BATCH_CLEAR
         /// </summary>
         public static InvokeResponse BatchClear(DateGroup dg)
         {
