@@ -70,14 +70,13 @@ namespace WPP_Console
             queries.Add(orderquery);
             currentQuery = queries[queries.Count - 1];
             // A single blank Order is pushed through _populateDataGrid and then cleared from the
-            // grid. It is also taken back out of orders, so the list is empty again before the
-            // first real search.
+            // grid. It stays in orders as the starting tab's entry until the first search
+            // replaces it.
             Order[] orderinfo = new Order[]{new Order()};
             orders.Add(orderinfo);
             _populateDataGrid(orderinfo);
             _focusedDataGrid.Columns.Clear();
             _focusedDataGrid.Items.Clear();
-            orders.Remove(orderinfo);
             if (currentPage == 1)
                 PageLeft.IsEnabled = false;
             // Page 1 for the starting tab, at index 0 in tabpages.
@@ -98,11 +97,12 @@ namespace WPP_Console
             else
             {
                 TabItem tabItem = args.Source as TabItem;
-                // The tab's entries in tabpages and queries are removed while the tab is still in
-                // Items. Once the tab is removed, IndexOf returns -1 and the matching entry can't
-                // be found.
+                // The tab's entries in tabpages, queries and orders are removed while the tab is
+                // still in Items. Once the tab is removed, IndexOf returns -1 and the matching entry
+                // can't be found.
                 tabpages.RemoveAt(OrderTabControl.Items.IndexOf(tabItem));
                 queries.RemoveAt(OrderTabControl.Items.IndexOf(tabItem));
+                orders.RemoveAt(OrderTabControl.Items.IndexOf(tabItem));
                 if (tabItem != null)
                 {
                     TabControl tabControl = tabItem.Parent as TabControl;
@@ -140,38 +140,22 @@ namespace WPP_Console
         /// </summary>
         public void ExecuteSearch()
         {
-            try
-            {
-                // The catch below swallows the case where orders has no entry at the focused tab's
-                // index.
-                if (orders.Count > 0)
-                    orders.RemoveAt(OrderTabControl.Items.IndexOf(_focusedTabItem));
-            }
-            catch (ArgumentOutOfRangeException)
-            {
-                
-            }
             SyncDates();
             OrderQuery orderquery = SimpleSearchOrderQuery();
             // The query already holds the DateGroup objects taken from dates. Replacing them with
             // new instances keeps the stored query from changing when the date pickers later write
             // into dates.
-            for (int i = 0; i < dates.Length; i++)
-            {
-                dates[i] = new DateGroup();
-                dates[i].DateType = (DateType)i;
-            }
+            ResetDates();
+            // A null query means validation already showed a message, so the search stops without
+            // touching the grid or the tab's query.
+            if (orderquery == null)
+                return;
             queries[OrderTabControl.Items.IndexOf(_focusedTabItem)] = orderquery;
             // This points currentQuery at the last query in the list, which may not be the focused
             // tab's query.
             currentQuery = queries[queries.Count - 1];
-            Order[] orderinfo = null;
-            // A null query means validation already showed a message, so the search stops without
-            // touching the grid.
-            if (orderquery != null)
-                orderinfo = ServiceClient.GetOrders(orderquery);
-            else
-                return;
+            Order[] orderinfo = ServiceClient.GetOrders(orderquery);
+            orders[OrderTabControl.Items.IndexOf(_focusedTabItem)] = orderinfo;
 
             // Besides an empty result, a first row with no billing name or with a MinValue
             // creation date also counts as "no orders".
@@ -183,9 +167,6 @@ namespace WPP_Console
             }
             else
             {
-                // The new result is appended at the end of orders, not written back at the index
-                // removed above.
-                orders.Add(orderinfo);
                 _populateDataGrid(orderinfo);
                 // The tab header follows the keyword, with "New Search" when the keyword is empty.
                 if (KeywordBox.Text == "")
@@ -446,12 +427,30 @@ namespace WPP_Console
         }
 
         /// <summary>
-        /// Opens a new tab at page 1 and runs the current form as its search. tabpages and queries
-        /// each get one entry to match the new tab's position.
+        /// Gives dates new, empty ranges, so a query built from the old ones no longer changes when
+        /// the date pickers write into dates.
+        /// </summary>
+        private void ResetDates()
+        {
+            for (int i = 0; i < dates.Length; i++)
+            {
+                dates[i] = new DateGroup();
+                dates[i].DateType = (DateType)i;
+            }
+        }
+
+        /// <summary>
+        /// Opens a new tab at page 1 and runs the current form as its search. tabpages, queries and
+        /// orders each get one entry to match the new tab's position.
         /// </summary>
         private void ExecuteSearchNewTab_Click(object sender, RoutedEventArgs e)
         {
             currentPage = 1;
+            SyncDates();
+            OrderQuery orderquery = SimpleSearchOrderQuery();
+            // A refused keyword adds no tab.
+            if (orderquery == null)
+                return;
             tabpages.Add(currentPage);
             PageIndex0.Content = " ";
             PageIndex1.Content = " ";
@@ -481,24 +480,13 @@ namespace WPP_Console
             // from sender.
             _focusedDataGrid.MouseDoubleClick += OrderDataGrid1_MouseDoubleClick;
             _focusedDataGrid.RowHeight = 25;
-            SyncDates();
-            OrderQuery orderquery = SimpleSearchOrderQuery();
-
-            for (int i = 0; i < dates.Length; i++)
-            {
-                dates[i] = new DateGroup();
-                dates[i].DateType = (DateType)i;
-            }
+            ResetDates();
             queries.Add(orderquery);
             currentQuery = queries[queries.Count - 1];
-            Order[] orderinfo = null;
-            if (orderquery != null)
-                orderinfo = ServiceClient.GetOrders(orderquery);
-            else
-                return;
+            Order[] orderinfo = ServiceClient.GetOrders(orderquery);
+            orders.Add(orderinfo);
 
-            // When there are no results, the new tab stays open with an empty grid, and orders
-            // gets no entry for it.
+            // When there are no results, the new tab stays open with an empty grid.
             if (orderinfo == null || orderinfo.Length == 0 || orderinfo[0].OrderBillingName == null || orderinfo[0].OrderCreationDate == DateTime.MinValue)
             {
                 MessageBox.Show("There are no orders to display.");
@@ -507,7 +495,6 @@ namespace WPP_Console
             }
             else
             {
-                orders.Add(orderinfo);
                 _populateDataGrid(orderinfo);
             }
         }
@@ -519,7 +506,6 @@ namespace WPP_Console
         private void Greater30_Click(object sender, RoutedEventArgs e)
         {
             currentPage = 1;
-            tabpages.Add(currentPage);
             // Setting null first makes SelectedDateChanged fire even if the picker already held
             // the same date.
             PackageBoxedStartDate.SelectedDate = null;
@@ -531,13 +517,7 @@ namespace WPP_Console
             PackageBoxedEndDate.SelectedDate = DateTime.Today.AddDays(-30);
             SyncDates();
             OrderQuery orderquery = SimpleSearchOrderQuery();
-            for (int i = 0; i < dates.Length; i++)
-            {
-                dates[i] = new DateGroup();
-                dates[i].DateType = (DateType)i;
-            }
-            queries.Add(orderquery);
-            currentQuery = queries[queries.Count - 1];
+            ResetDates();
             Order[] orderinfo = null;
             if (orderquery != null)
                 orderinfo = ServiceClient.GetOrders(orderquery);
@@ -554,6 +534,9 @@ namespace WPP_Console
             }
             else
             {
+                tabpages.Add(currentPage);
+                queries.Add(orderquery);
+                currentQuery = queries[queries.Count - 1];
                 orders.Add(orderinfo);
                 CloseableTabItem newItem = new CloseableTabItem();
                 this.Dispatcher.BeginInvoke(new Action(delegate { newItem.Focus(); }));
@@ -807,13 +790,10 @@ namespace WPP_Console
         {
 
             currentPage--;
-            // The tab's page is saved before fetching, and the rollback below changes only
-            // currentPage and not this saved value.
-            tabpages[OrderTabControl.Items.IndexOf(_focusedTabItem)] = currentPage;
             if (currentPage == 1)
                 PageLeft.IsEnabled = false;
+            SyncDates();
             OrderQuery orderquery = SimpleSearchOrderQuery();
-            queries[OrderTabControl.Items.IndexOf(_focusedTabItem)] = orderquery;
             Order[] orderinfo = null;
             if (orderquery != null)
                 orderinfo = ServiceClient.GetOrders(orderquery);
@@ -830,7 +810,11 @@ namespace WPP_Console
                 else
                     return;
             }
-            orders.Add(orderinfo);
+            // The tab keeps the page, query and orders that are shown.
+            ResetDates();
+            tabpages[OrderTabControl.Items.IndexOf(_focusedTabItem)] = currentPage;
+            queries[OrderTabControl.Items.IndexOf(_focusedTabItem)] = orderquery;
+            orders[OrderTabControl.Items.IndexOf(_focusedTabItem)] = orderinfo;
             _populateDataGrid(orderinfo);
             // The page labels follow the same layout as in OrderTabControl_SelectionChanged.
             if (currentPage == 2)
@@ -866,10 +850,9 @@ namespace WPP_Console
         private void PageRight_Click(object sender, RoutedEventArgs e)
         {
             currentPage++;
-            tabpages[OrderTabControl.Items.IndexOf(_focusedTabItem)] = currentPage;
             PageLeft.IsEnabled = true;
+            SyncDates();
             OrderQuery orderquery = SimpleSearchOrderQuery();
-            queries[OrderTabControl.Items.IndexOf(_focusedTabItem)] = orderquery;
             Order[] orderinfo = null;
             if (orderquery != null)
                 orderinfo = ServiceClient.GetOrders(orderquery);
@@ -886,7 +869,11 @@ namespace WPP_Console
                 else
                     return;
             }
-            orders.Add(orderinfo);
+            // The tab keeps the page, query and orders that are shown.
+            ResetDates();
+            tabpages[OrderTabControl.Items.IndexOf(_focusedTabItem)] = currentPage;
+            queries[OrderTabControl.Items.IndexOf(_focusedTabItem)] = orderquery;
+            orders[OrderTabControl.Items.IndexOf(_focusedTabItem)] = orderinfo;
             _populateDataGrid(orderinfo);
             if (currentPage == 2)
             {
@@ -932,10 +919,9 @@ namespace WPP_Console
                 {
                     // Convert.ToInt32 throws on text that isn't a number.
                     currentPage = Convert.ToInt32(CurrentPage.Text);
-                    tabpages[OrderTabControl.Items.IndexOf(_focusedTabItem)] = currentPage;
                     PageLeft.IsEnabled = true;
+                    SyncDates();
                     OrderQuery orderquery = SimpleSearchOrderQuery();
-                    queries[OrderTabControl.Items.IndexOf(_focusedTabItem)] = orderquery;
                     Order[] orderinfo = null;
                     if (orderquery != null)
                         orderinfo = ServiceClient.GetOrders(orderquery);
@@ -953,7 +939,10 @@ namespace WPP_Console
                             return;
                         orderinfo = ServiceClient.GetOrders(orderquery);
                     }
-                    orders.Add(orderinfo);
+                    ResetDates();
+                    tabpages[OrderTabControl.Items.IndexOf(_focusedTabItem)] = currentPage;
+                    queries[OrderTabControl.Items.IndexOf(_focusedTabItem)] = orderquery;
+                    orders[OrderTabControl.Items.IndexOf(_focusedTabItem)] = orderinfo;
                     _populateDataGrid(orderinfo);
                     if (currentPage == 2)
                     {
