@@ -57,11 +57,7 @@ namespace WPP_Console
             // Close buttons on CloseableTabItem raise CloseTabEvent, which bubbles up to this
             // window and is handled in one place.
             this.AddHandler(CloseableTabItem.CloseTabEvent, new RoutedEventHandler(CloseTab));
-            for (int i = 0; i < dates.Length; i++)
-            {
-                dates[i] = new DateGroup();
-                dates[i].DateType = (DateType)i;
-            }
+            ResetDates();
             _focusedDataGrid = OrderDataGrid1;
             _focusedTabItem = StartingTabItem;
 
@@ -551,11 +547,7 @@ namespace WPP_Console
                 _focusedDataGrid.RowHeight = 25;
                 _populateDataGrid(orderinfo);
                 _focusedTabItem.Header = "Boxed >30 days";
-                for (int i = 0; i < dates.Length; i++)
-                {
-                    dates[i] = new DateGroup();
-                    dates[i].DateType = (DateType)i;
-                }
+                ResetDates();
                 // The boxed-date pickers are cleared so the fixed range doesn't carry into the
                 // next search from the form.
                 ClearDates();
@@ -1006,11 +998,7 @@ namespace WPP_Console
         private void ClearForm_Click(object sender, RoutedEventArgs e)
         {
             KeywordBox.Clear();
-            for (int i = 0; i < dates.Length; i++)
-            {
-                dates[i] = new DateGroup();
-                dates[i].DateType = (DateType)i;
-            }
+            ResetDates();
             ClearDates();
         }
 
