@@ -18,8 +18,12 @@ namespace WPP_Console
         {
             InvokeResponse resp;
             DateGroup dates = new DateGroup();
-            // SelectedDate.Value throws InvalidOperationException if either picker has no date
-            // chosen.
+            // Both pickers need a date; SelectedDate.Value throws when one has none.
+            if (!dpFrom.SelectedDate.HasValue || !dpTo.SelectedDate.HasValue)
+            {
+                MessageBox.Show("To clear orders, you must specify a Start and End date.");
+                return;
+            }
             dates.StartDate = dpFrom.SelectedDate.Value;
             dates.EndDate = dpTo.SelectedDate.Value;
             dates.DateType = DateType.BATCH_CLEAR;
