@@ -641,6 +641,9 @@ namespace WPP_Console
         /// </summary>
         private void OrderTabControl_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
+            // A row selected in a tab's grid bubbles up here too; only a change of tab reloads.
+            if (e.OriginalSource != OrderTabControl)
+                return;
             // Dates are cleared first so that ranges from the previous tab don't stay in dates or
             // in the pickers.
             ClearDates();
