@@ -912,8 +912,15 @@ namespace WPP_Console
             {
                 if (e.Key == Key.Return)
                 {
-                    // Convert.ToInt32 throws on text that isn't a number.
-                    currentPage = Convert.ToInt32(CurrentPage.Text);
+                    // Text that isn't a page number puts the current page back in the box.
+                    int page;
+                    if (!int.TryParse(CurrentPage.Text, out page))
+                    {
+                        MessageBox.Show("Page must be a number.");
+                        CurrentPage.Text = currentPage.ToString();
+                        return;
+                    }
+                    currentPage = page;
                     PageLeft.IsEnabled = true;
                     SyncDates();
                     OrderQuery orderquery = SimpleSearchOrderQuery();
