@@ -38,7 +38,14 @@ namespace WPP_Console
             else
             {
                 if (this.comboBox1.SelectedIndex >= 0)
-                    ConfigurationManager.AppSettings["printer_name"] = this.comboBox1.SelectedItem.ToString();
+                {
+                    // AppSettings is read-only at run time, so the choice is saved to the
+                    // program's config file and the section reloaded.
+                    Configuration config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
+                    config.AppSettings.Settings["printer_name"].Value = this.comboBox1.SelectedItem.ToString();
+                    config.Save(ConfigurationSaveMode.Modified);
+                    ConfigurationManager.RefreshSection("appSettings");
+                }
 
                 // Reading the value back shows the user the printer name that is now set.
                 MessageBox.Show(ConfigurationManager.AppSettings["printer_name"].ToString());
