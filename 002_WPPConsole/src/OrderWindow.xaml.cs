@@ -126,8 +126,8 @@ namespace WPP_Console
 
 
 
-            // Row order follows the Packages array, so a grid index maps straight back to
-            // currentOrder.Packages.
+            // Rows start in the order of the Packages array, but a click on a column header sorts
+            // them, so a row is matched back to its package by PackageNumber.
             foreach (Package p in currentOrder.Packages)
             {
                 // Writes the status onto the order's own package; CheckOrderStatus reads this
@@ -257,8 +257,7 @@ namespace WPP_Console
             // the rest is the lot, e.g. "AB 12 3" gives "AB" and "12 3".
             String billToName = printableOrder.OrderBillingName.Substring(0, printableOrder.OrderBillingName.IndexOf(' '));
             String lot = printableOrder.OrderBillingName.Substring(printableOrder.OrderBillingName.IndexOf(' ') + 1, printableOrder.OrderBillingName.Length - 1 - printableOrder.OrderBillingName.IndexOf(' '));
-            // Valid because grid rows are built in the same order as currentOrder.Packages.
-            String packageNum = printableOrder.Packages[PackageGrid.SelectedIndex].PackageNumber;
+            String packageNum = ((Package)PackageGrid.SelectedItem).PackageNumber;
             String orderNum = printableOrder.OrderNumber;
             String customerName = printableOrder.OrderShippingName;
             String custTele = printableOrder.Phone;
@@ -292,8 +291,7 @@ namespace WPP_Console
             if (index < 0) /* empty datagrid does not select items */
                 return;
 
-            // Grid index maps to the Packages array because rows are built in that order.
-            Package package = currentOrder.Packages[index];
+            Package package = Array.Find(currentOrder.Packages, p => p.PackageNumber == ((Package)PackageGrid.SelectedItem).PackageNumber);
             buildOrderItemDataGrid(package);
         }
 
@@ -303,7 +301,7 @@ namespace WPP_Console
             if (index < 0) /* empty datagrid does not select items */
                 return;
 
-            Package package = currentOrder.Packages[index];
+            Package package = Array.Find(currentOrder.Packages, p => p.PackageNumber == ((Package)PackageGrid.SelectedItem).PackageNumber);
 
             if (package != null)
             {
