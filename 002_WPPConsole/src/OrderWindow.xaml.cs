@@ -345,10 +345,10 @@ namespace WPP_Console
             }
             else if (allComplete)
             {
-                // Side effect: marks the order complete and stamps the current time each time this
-                // runs with all packages done.
+                // Side effect: marks the order complete and, when it has no completion date yet,
+                // stamps the current time.
                 currentOrder.Complete = true;
-                currentOrder.OrderCompleteDate = DateTime.Now;
+                currentOrder.OrderCompleteDate = currentOrder.OrderCompleteDate ?? DateTime.Now;
                 return "Picked-Up";
             }
             else
