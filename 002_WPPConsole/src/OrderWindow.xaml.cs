@@ -235,12 +235,13 @@ namespace WPP_Console
 
         private void print_Click(object sender, RoutedEventArgs e)
         {
-            // Opening the settings window does not stop this method; printing continues with the
-            // current setting.
+            // With no printer set, the settings window asks for one and nothing is printed; the
+            // user prints again once it is chosen.
             if (ConfigurationManager.AppSettings["printer_name"].ToString() == "")
             {
                 PrintSettingsWindow printSettingsWindow = new PrintSettingsWindow();
                 printSettingsWindow.Show();
+                return;
             }
 
             if (PackageGrid.SelectedIndex < 0)
@@ -412,11 +413,12 @@ namespace WPP_Console
 
         private void printAll_Click(object sender, RoutedEventArgs e)
         {
-            // As in print_Click, showing settings does not halt the print loop.
+            // As in print_Click, with no printer set only the settings window opens.
             if (ConfigurationManager.AppSettings["printer_name"].ToString() == "")
             {
                 PrintSettingsWindow printSettingsWindow = new PrintSettingsWindow();
                 printSettingsWindow.Show();
+                return;
             }
             // One label is sent per package, each as a separate print job to the configured
             // printer.
