@@ -27,9 +27,10 @@ namespace WPP_Console
             dates.StartDate = dpFrom.SelectedDate.Value;
             dates.EndDate = dpTo.SelectedDate.Value;
             dates.DateType = DateType.BATCH_CLEAR;
-            // BatchClear returns null when the POST fails, and resp.ResponseCode below then throws
-            // NullReferenceException.
+            // BatchClear returns null when the POST fails, after showing the failure.
             resp = ServiceClient.BatchClear(dates);
+            if (resp == null)
+                return;
             if (resp.ResponseCode == InvokeResponseCode.INVOKE_OK)
             {
                 MessageBox.Show("Orders have been successfully cleared.");

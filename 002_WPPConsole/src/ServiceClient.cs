@@ -119,8 +119,9 @@ namespace WPP_Console
             // CallPostService returns null after a WebException, which it has already shown to the
             // user in a message box.
             string text = CallPostService(url, json);
-            // With null text Json.NET throws ArgumentNullException here, so a failed POST reaches
-            // the caller as an exception rather than as a null response.
+            // A failed POST reaches the caller as a null response.
+            if (text == null)
+                return null;
             InvokeResponse resp = (InvokeResponse)JsonConvert.DeserializeObject(text, typeof(InvokeResponse));
             return resp;
         }
