@@ -280,8 +280,9 @@ namespace WPP_Console
             Match match = Regex.Match(integerchek, @"^[0-9]+$");
             // Results per page must be digits and at most 50. Anything else, including an empty
             // box, shows a message, resets the box and uses 50. A value of 0 passes this check.
-            if (match.Success && Convert.ToInt32(numPageBox.Text) <= 50)
-                result.ResPerPage = Convert.ToInt32(numPageBox.Text);
+            int resPerPage;
+            if (match.Success && int.TryParse(numPageBox.Text, out resPerPage) && resPerPage <= 50)
+                result.ResPerPage = resPerPage;
             else
             {
                 MessageBox.Show("Number of results per page must be a number 50 or less.");
