@@ -267,7 +267,7 @@ namespace WPP_Console
 
         /// <summary>
         /// Builds a query from the form. It returns null only when an order or package keyword is
-        /// not made up of digits, and callers treat null as "abort".
+        /// not an int made up of digits, and callers treat null as "abort".
         /// </summary>
         private OrderQuery SimpleSearchOrderQuery()
         {
@@ -324,8 +324,7 @@ namespace WPP_Console
                     string integercheck = KeywordBox.Text;
                     Match mc = Regex.Match(integercheck, @"^[0-9]+$");
                     // Digits that don't fit in an int, such as "9999999999", clear the box and ask
-                    // for a rescan. The query is still returned, with OrderNumber left at its
-                    // default.
+                    // for a rescan, and the search stops.
                     if (mc.Success)
                     {
                         try
@@ -336,6 +335,7 @@ namespace WPP_Console
                         {
                             KeywordBox.Clear();
                             MessageBox.Show("Please Rescan");
+                            return null;
                         }
                     }
                     else
@@ -358,6 +358,7 @@ namespace WPP_Console
                         {
                             KeywordBox.Clear();
                             MessageBox.Show("Please Rescan");
+                            return null;
                         }
                     }
                     else
