@@ -91,8 +91,7 @@ namespace WPP_Console
             // caller of UpdatePackage.
             string text = CallPutService(url, json);
             // The reply body must be a JSON InvokeResponse; an empty body deserializes to null.
-            InvokeResponse resp = (InvokeResponse)JsonConvert.DeserializeObject(text, typeof(InvokeResponse));
-            return resp;
+            return (InvokeResponse)JsonConvert.DeserializeObject(text, typeof(InvokeResponse));
         }
 
         /// <summary>
@@ -104,8 +103,7 @@ namespace WPP_Console
             string json = JsonConvert.SerializeObject(o);
             // CallPutService lets a WebException propagate out of UpdateOrder unhandled.
             string text = CallPutService(url, json);
-            InvokeResponse resp = (InvokeResponse)JsonConvert.DeserializeObject(text, typeof(InvokeResponse));
-            return resp;
+            return (InvokeResponse)JsonConvert.DeserializeObject(text, typeof(InvokeResponse));
         }
         
         /// <summary>
@@ -122,8 +120,7 @@ namespace WPP_Console
             // A failed POST reaches the caller as a null response.
             if (text == null)
                 return null;
-            InvokeResponse resp = (InvokeResponse)JsonConvert.DeserializeObject(text, typeof(InvokeResponse));
-            return resp;
+            return (InvokeResponse)JsonConvert.DeserializeObject(text, typeof(InvokeResponse));
         }
 
         #region "InfoService Rest Generic Methods"
@@ -153,7 +150,6 @@ namespace WPP_Console
             try
             {
                 resp = (HttpWebResponse)req.GetResponse();
-                enc = Encoding.GetEncoding("utf-8"); //Simple hack to ensure UTF-8 character set
                 sr = new StreamReader(resp.GetResponseStream(), enc);
                 ret = sr.ReadToEnd();
                 sr.Close();
@@ -175,10 +171,6 @@ namespace WPP_Console
         private static string CallPutService(string uriTemplate, string jsonData)
         {
             string url = ServiceAddress + uriTemplate;
-
-            // The byte array is not used; the body is written through a StreamWriter, which also
-            // defaults to UTF-8.
-            byte[] data = UTF8Encoding.UTF8.GetBytes(jsonData);
 
             HttpWebRequest req = (HttpWebRequest)HttpWebRequest.Create(url);
             req.Method = "PUT";
@@ -204,8 +196,7 @@ namespace WPP_Console
             HttpWebResponse resp = (HttpWebResponse)req.GetResponse();
             using (StreamReader sr = new StreamReader(resp.GetResponseStream()))
             {
-                string text = sr.ReadToEnd();
-                return text;
+                return sr.ReadToEnd();
             }
         }
 
@@ -215,8 +206,6 @@ namespace WPP_Console
             try
             {
                 string url = ServiceAddress + uriTemplate;
-
-                byte[] data = UTF8Encoding.UTF8.GetBytes(jsonData);
 
                 HttpWebRequest req = (HttpWebRequest)HttpWebRequest.Create(url);
                 req.Method = "POST";
@@ -248,10 +237,9 @@ namespace WPP_Console
                 // Callers receive null here, not an error body.
                 return null;
             }
-            using (StreamReader sr = new System.IO.StreamReader(resp.GetResponseStream()))
+            using (StreamReader sr = new StreamReader(resp.GetResponseStream()))
             {
-                string text = sr.ReadToEnd();
-                return text;
+                return sr.ReadToEnd();
             }
         }
         #endregion
