@@ -21,10 +21,6 @@ namespace WPP_Console
         /// </summary>
         List<Order[]> orders = new List<Order[]>();
         /// <summary>
-        /// Nothing in this file adds to or reads this list.
-        /// </summary>
-        List<TabItem> tabs = new List<TabItem>();
-        /// <summary>
         /// The page number for each tab, kept at the same index as that tab in
         /// OrderTabControl.Items.
         /// </summary>
@@ -41,7 +37,6 @@ namespace WPP_Console
         /// is not set.
         /// </summary>
         DateGroup[] dates = new DateGroup[5];
-        int tabIndex = 0;
         int currentPage = 1;
         OrderQuery currentQuery = new OrderQuery();
         DataGrid _focusedDataGrid;
@@ -114,7 +109,6 @@ namespace WPP_Console
 
         private void OrderDataGrid1_MouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
-            int selected = _focusedDataGrid.SelectedIndex;
             if (_focusedDataGrid.SelectedItem == null)
                 return;
             int index = _focusedDataGrid.SelectedIndex;
@@ -276,8 +270,7 @@ namespace WPP_Console
             string keyword = this.KeywordBox.Text;
             result.Page = currentPage;
             
-            string integerchek = this.numPageBox.Text;
-            Match match = Regex.Match(integerchek, @"^[0-9]+$");
+            Match match = Regex.Match(numPageBox.Text, @"^[0-9]+$");
             // Results per page must be digits and at most 50. Anything else, including an empty
             // box, shows a message, resets the box and uses 50. A value of 0 passes this check.
             int resPerPage;
@@ -321,8 +314,7 @@ namespace WPP_Console
                 }
                 else if (KeywordTypeFilter.SelectedIndex == 3)
                 {
-                    string integercheck = KeywordBox.Text;
-                    Match mc = Regex.Match(integercheck, @"^[0-9]+$");
+                    Match mc = Regex.Match(keyword, @"^[0-9]+$");
                     // Digits that don't fit in an int, such as "9999999999", clear the box and ask
                     // for a rescan, and the search stops.
                     if (mc.Success)
@@ -331,7 +323,7 @@ namespace WPP_Console
                         {
                             result.OrderNumber = Convert.ToInt32(keyword);
                         }
-                        catch (OverflowException e)
+                        catch (OverflowException)
                         {
                             KeywordBox.Clear();
                             MessageBox.Show("Please Rescan");
@@ -346,15 +338,14 @@ namespace WPP_Console
                 }
                 else if (KeywordTypeFilter.SelectedIndex == 4)
                 {
-                    string integercheck = KeywordBox.Text;
-                    Match mc = Regex.Match(integercheck, @"^[0-9]+$");
+                    Match mc = Regex.Match(keyword, @"^[0-9]+$");
                     if (mc.Success)
                     {
                         try
                         {
                             result.PackageNumber = Convert.ToInt32(keyword);
                         }
-                        catch (OverflowException e)
+                        catch (OverflowException)
                         {
                             KeywordBox.Clear();
                             MessageBox.Show("Please Rescan");
@@ -473,7 +464,7 @@ namespace WPP_Console
             newDataGrid.Background = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromArgb(255, 255, 203, 122));
             newItem.Content = newDataGrid;
             _focusedTabItem = newItem;
-            _focusedDataGrid = (DataGrid)newItem.Content;
+            _focusedDataGrid = newDataGrid;
             // Every grid shares one double-click handler, which works from the focused tab and not
             // from sender.
             _focusedDataGrid.MouseDoubleClick += OrderDataGrid1_MouseDoubleClick;
@@ -544,7 +535,7 @@ namespace WPP_Console
                 newDataGrid.Background = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromArgb(255, 255, 203, 122));
                 newItem.Content = newDataGrid;
                 _focusedTabItem = newItem;
-                _focusedDataGrid = (DataGrid)newItem.Content;
+                _focusedDataGrid = newDataGrid;
                 _focusedDataGrid.MouseDoubleClick += OrderDataGrid1_MouseDoubleClick;
                 _focusedDataGrid.RowHeight = 25;
                 _populateDataGrid(orderinfo);
@@ -760,7 +751,7 @@ namespace WPP_Console
                     {
                         dates[3].StartDate = currentQuery.Dates[i].StartDate;
                         dates[3].EndDate = currentQuery.Dates[i].EndDate;
-                        PackageBoxedStartDate.SelectedDate = currentQuery.Dates[i].StartDate; ;
+                        PackageBoxedStartDate.SelectedDate = currentQuery.Dates[i].StartDate;
                         PackageBoxedEndDate.SelectedDate = currentQuery.Dates[i].EndDate;
                     }
                     else
@@ -979,11 +970,10 @@ namespace WPP_Console
 
         private void KeywordBox_TextChanged(object sender, TextChangedEventArgs e)
         {
-            string integercheck = KeywordBox.Text;
             // Digit-only text sets the keyword type automatically: 5 or 6 digits selects Package
             // Number and 9 digits selects Order Number. Any other length leaves the choice as it
             // is. The pattern also accepts newlines.
-            Match match = Regex.Match(integercheck, @"^[0-9\n]+$");
+            Match match = Regex.Match(KeywordBox.Text, @"^[0-9\n]+$");
             if (match.Success)
             {
                 if (KeywordBox.Text.Length == 5 || KeywordBox.Text.Length == 6)
