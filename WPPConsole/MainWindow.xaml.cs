@@ -388,31 +388,30 @@ namespace WPP_Console
 
         /// <summary>
         /// Copies the pickers into dates. Only pickers that have a value are copied, so a cleared
-        /// picker relies on its change handler having already reset that slot to MinValue. The
-        /// slots are: 0 processed, 1 creation, 2 transaction, 3 boxed, 4 picked up.
+        /// picker relies on its change handler having already reset that slot to MinValue.
         /// </summary>
         private void SyncDates()
         {
             if (OrderProcessStartDate.SelectedDate.HasValue)
-                dates[0].StartDate = OrderProcessStartDate.SelectedDate.Value;
+                dates[(int)DateType.ORDER_PROCESS].StartDate = OrderProcessStartDate.SelectedDate.Value;
             if (OrderProcessEndDate.SelectedDate.HasValue)
-                dates[0].EndDate = OrderProcessEndDate.SelectedDate.Value;
+                dates[(int)DateType.ORDER_PROCESS].EndDate = OrderProcessEndDate.SelectedDate.Value;
             if (OrderTransactionStartDate.SelectedDate.HasValue)
-                dates[2].StartDate = OrderTransactionStartDate.SelectedDate.Value;
+                dates[(int)DateType.ORDER_TRANSACTION].StartDate = OrderTransactionStartDate.SelectedDate.Value;
             if (OrderTransactionEndDate.SelectedDate.HasValue)
-                dates[2].EndDate = OrderTransactionEndDate.SelectedDate.Value;
+                dates[(int)DateType.ORDER_TRANSACTION].EndDate = OrderTransactionEndDate.SelectedDate.Value;
             if (OrderCreationStartDate.SelectedDate.HasValue)
-                dates[1].StartDate = OrderCreationStartDate.SelectedDate.Value;
+                dates[(int)DateType.ORDER_CREATION].StartDate = OrderCreationStartDate.SelectedDate.Value;
             if (OrderCreationEndDate.SelectedDate.HasValue)
-                dates[1].EndDate = OrderCreationEndDate.SelectedDate.Value;
+                dates[(int)DateType.ORDER_CREATION].EndDate = OrderCreationEndDate.SelectedDate.Value;
             if (PackagePickUpStartDate.SelectedDate.HasValue)
-                dates[4].StartDate = PackagePickUpStartDate.SelectedDate.Value;
+                dates[(int)DateType.PACKAGE_PICKUP].StartDate = PackagePickUpStartDate.SelectedDate.Value;
             if (PackagePickUpEndDate.SelectedDate.HasValue)
-                dates[4].EndDate = PackagePickUpEndDate.SelectedDate.Value;
+                dates[(int)DateType.PACKAGE_PICKUP].EndDate = PackagePickUpEndDate.SelectedDate.Value;
             if (PackageBoxedStartDate.SelectedDate.HasValue)
-                dates[3].StartDate = PackageBoxedStartDate.SelectedDate.Value;
+                dates[(int)DateType.PACKAGE_BOXED].StartDate = PackageBoxedStartDate.SelectedDate.Value;
             if (PackageBoxedEndDate.SelectedDate.HasValue)
-                dates[3].EndDate = PackageBoxedEndDate.SelectedDate.Value;
+                dates[(int)DateType.PACKAGE_BOXED].EndDate = PackageBoxedEndDate.SelectedDate.Value;
         }
 
         /// <summary>
@@ -551,80 +550,80 @@ namespace WPP_Console
             private void OrderProcessStartDate_SelectedDateChanged(object sender, SelectionChangedEventArgs e)
             {
                 if (OrderProcessStartDate.SelectedDate.HasValue)
-                    dates[0].StartDate = OrderProcessStartDate.SelectedDate.Value;
+                    dates[(int)DateType.ORDER_PROCESS].StartDate = OrderProcessStartDate.SelectedDate.Value;
                 else
-                    dates[0].StartDate = DateTime.MinValue;
+                    dates[(int)DateType.ORDER_PROCESS].StartDate = DateTime.MinValue;
             }
 
             private void OrderProcessEndDate_SelectedDateChanged(object sender, SelectionChangedEventArgs e)
             {
                 if (OrderProcessEndDate.SelectedDate.HasValue)
-                    dates[0].EndDate = OrderProcessEndDate.SelectedDate.Value;
+                    dates[(int)DateType.ORDER_PROCESS].EndDate = OrderProcessEndDate.SelectedDate.Value;
                 else
-                    dates[0].EndDate = DateTime.MinValue;
+                    dates[(int)DateType.ORDER_PROCESS].EndDate = DateTime.MinValue;
             }
 
             private void OrderCreationStartDate_SelectedDateChanged(object sender, SelectionChangedEventArgs e)
             {
                 if (OrderCreationStartDate.SelectedDate.HasValue)
-                    dates[1].StartDate = OrderCreationStartDate.SelectedDate.Value;
+                    dates[(int)DateType.ORDER_CREATION].StartDate = OrderCreationStartDate.SelectedDate.Value;
                 else
-                    dates[1].StartDate = DateTime.MinValue;
+                    dates[(int)DateType.ORDER_CREATION].StartDate = DateTime.MinValue;
             }
 
             private void OrderCreationEndDate_SelectedDateChanged(object sender, SelectionChangedEventArgs e)
             {
                 if (OrderCreationEndDate.SelectedDate.HasValue)
-                    dates[1].EndDate = OrderCreationEndDate.SelectedDate.Value;
+                    dates[(int)DateType.ORDER_CREATION].EndDate = OrderCreationEndDate.SelectedDate.Value;
                 else
-                    dates[1].EndDate = DateTime.MinValue;
+                    dates[(int)DateType.ORDER_CREATION].EndDate = DateTime.MinValue;
             }
 
             private void OrderTransactionStartDate_SelectedDateChanged(object sender, SelectionChangedEventArgs e)
             {
                 if (OrderTransactionStartDate.SelectedDate.HasValue)
-                    dates[2].StartDate = OrderTransactionStartDate.SelectedDate.Value;
+                    dates[(int)DateType.ORDER_TRANSACTION].StartDate = OrderTransactionStartDate.SelectedDate.Value;
                 else
-                    dates[2].StartDate = DateTime.MinValue;
+                    dates[(int)DateType.ORDER_TRANSACTION].StartDate = DateTime.MinValue;
             }
 
             private void OrderTransactionEndDate_SelectedDateChanged(object sender, SelectionChangedEventArgs e)
             {
                 if (OrderTransactionEndDate.SelectedDate.HasValue)
-                    dates[2].EndDate = OrderTransactionEndDate.SelectedDate.Value;
+                    dates[(int)DateType.ORDER_TRANSACTION].EndDate = OrderTransactionEndDate.SelectedDate.Value;
                 else
-                    dates[2].EndDate = DateTime.MinValue;
+                    dates[(int)DateType.ORDER_TRANSACTION].EndDate = DateTime.MinValue;
             }
             private void PackageBoxedStartDate_SelectedDateChanged(object sender, SelectionChangedEventArgs e)
             {
                 if (PackageBoxedStartDate.SelectedDate.HasValue)
-                    dates[3].StartDate = PackageBoxedStartDate.SelectedDate.Value;
+                    dates[(int)DateType.PACKAGE_BOXED].StartDate = PackageBoxedStartDate.SelectedDate.Value;
                 else
-                    dates[3].StartDate = DateTime.MinValue;
+                    dates[(int)DateType.PACKAGE_BOXED].StartDate = DateTime.MinValue;
             }
 
             private void PackageBoxedEndDate_SelectedDateChanged(object sender, SelectionChangedEventArgs e)
             {
                 if (PackageBoxedEndDate.SelectedDate.HasValue)
-                    dates[3].EndDate = PackageBoxedEndDate.SelectedDate.Value;
+                    dates[(int)DateType.PACKAGE_BOXED].EndDate = PackageBoxedEndDate.SelectedDate.Value;
                 else
-                    dates[3].EndDate = DateTime.MinValue;
+                    dates[(int)DateType.PACKAGE_BOXED].EndDate = DateTime.MinValue;
             }
 
             private void PackagePickUpStartDate_SelectedDateChanged(object sender, SelectionChangedEventArgs e)
             {
                 if (PackagePickUpStartDate.SelectedDate.HasValue)
-                    dates[4].StartDate = PackagePickUpStartDate.SelectedDate.Value;
+                    dates[(int)DateType.PACKAGE_PICKUP].StartDate = PackagePickUpStartDate.SelectedDate.Value;
                 else
-                    dates[4].StartDate = DateTime.MinValue;
+                    dates[(int)DateType.PACKAGE_PICKUP].StartDate = DateTime.MinValue;
             }
 
             private void PackagePickUpEndDate_SelectedDateChanged(object sender, SelectionChangedEventArgs e)
             {
                 if (PackagePickUpEndDate.SelectedDate.HasValue)
-                    dates[4].EndDate = PackagePickUpEndDate.SelectedDate.Value;
+                    dates[(int)DateType.PACKAGE_PICKUP].EndDate = PackagePickUpEndDate.SelectedDate.Value;
                 else
-                    dates[4].EndDate = DateTime.MinValue;
+                    dates[(int)DateType.PACKAGE_PICKUP].EndDate = DateTime.MinValue;
             }
         #endregion
 
@@ -728,36 +727,36 @@ namespace WPP_Console
                 {
                     if (currentQuery.Dates[i].DateType == DateType.ORDER_CREATION)
                     {
-                        dates[1].StartDate = currentQuery.Dates[i].StartDate;
-                        dates[1].EndDate = currentQuery.Dates[i].EndDate;
+                        dates[(int)DateType.ORDER_CREATION].StartDate = currentQuery.Dates[i].StartDate;
+                        dates[(int)DateType.ORDER_CREATION].EndDate = currentQuery.Dates[i].EndDate;
                         OrderCreationStartDate.SelectedDate = currentQuery.Dates[i].StartDate;
                         OrderCreationEndDate.SelectedDate = currentQuery.Dates[i].EndDate;
                     }
                     else if (currentQuery.Dates[i].DateType == DateType.ORDER_PROCESS)
                     {
-                        dates[0].StartDate = currentQuery.Dates[i].StartDate;
-                        dates[0].EndDate = currentQuery.Dates[i].EndDate;
+                        dates[(int)DateType.ORDER_PROCESS].StartDate = currentQuery.Dates[i].StartDate;
+                        dates[(int)DateType.ORDER_PROCESS].EndDate = currentQuery.Dates[i].EndDate;
                         OrderProcessStartDate.SelectedDate = currentQuery.Dates[i].StartDate;
                         OrderProcessEndDate.SelectedDate = currentQuery.Dates[i].EndDate;
                     }
                     else if (currentQuery.Dates[i].DateType == DateType.ORDER_TRANSACTION)
                     {
-                        dates[2].StartDate = currentQuery.Dates[i].StartDate;
-                        dates[2].EndDate = currentQuery.Dates[i].EndDate;
+                        dates[(int)DateType.ORDER_TRANSACTION].StartDate = currentQuery.Dates[i].StartDate;
+                        dates[(int)DateType.ORDER_TRANSACTION].EndDate = currentQuery.Dates[i].EndDate;
                         OrderTransactionStartDate.SelectedDate = currentQuery.Dates[i].StartDate;
                         OrderTransactionEndDate.SelectedDate = currentQuery.Dates[i].EndDate;
                     }
                     else if (currentQuery.Dates[i].DateType == DateType.PACKAGE_BOXED)
                     {
-                        dates[3].StartDate = currentQuery.Dates[i].StartDate;
-                        dates[3].EndDate = currentQuery.Dates[i].EndDate;
+                        dates[(int)DateType.PACKAGE_BOXED].StartDate = currentQuery.Dates[i].StartDate;
+                        dates[(int)DateType.PACKAGE_BOXED].EndDate = currentQuery.Dates[i].EndDate;
                         PackageBoxedStartDate.SelectedDate = currentQuery.Dates[i].StartDate;
                         PackageBoxedEndDate.SelectedDate = currentQuery.Dates[i].EndDate;
                     }
                     else
                     {
-                        dates[4].StartDate = currentQuery.Dates[i].StartDate;
-                        dates[4].EndDate = currentQuery.Dates[i].EndDate;
+                        dates[(int)DateType.PACKAGE_PICKUP].StartDate = currentQuery.Dates[i].StartDate;
+                        dates[(int)DateType.PACKAGE_PICKUP].EndDate = currentQuery.Dates[i].EndDate;
                         PackagePickUpStartDate.SelectedDate = currentQuery.Dates[i].StartDate;
                         PackagePickUpEndDate.SelectedDate = currentQuery.Dates[i].EndDate;
                     }
