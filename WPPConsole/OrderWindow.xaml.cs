@@ -252,26 +252,24 @@ namespace WPP_Console
 
             int x_dim = 0, y_dim = 0;
 
-            Order printableOrder = currentOrder;
-
             // The billing name must contain a space; the part before the first space is printed,
             // the rest is the lot, e.g. "AB 12 3" gives "AB" and "12 3".
-            String billToName = printableOrder.OrderBillingName.Substring(0, printableOrder.OrderBillingName.IndexOf(' '));
-            String lot = printableOrder.OrderBillingName.Substring(printableOrder.OrderBillingName.IndexOf(' ') + 1, printableOrder.OrderBillingName.Length - 1 - printableOrder.OrderBillingName.IndexOf(' '));
+            String billToName = currentOrder.OrderBillingName.Substring(0, currentOrder.OrderBillingName.IndexOf(' '));
+            String lot = currentOrder.OrderBillingName.Substring(currentOrder.OrderBillingName.IndexOf(' ') + 1, currentOrder.OrderBillingName.Length - 1 - currentOrder.OrderBillingName.IndexOf(' '));
             String packageNum = ((Package)PackageGrid.SelectedItem).PackageNumber;
-            String orderNum = printableOrder.OrderNumber;
-            String customerName = printableOrder.OrderShippingName;
-            String custTele = printableOrder.Phone;
-            String processDate = printableOrder.OrderProcessDate.ToString();
+            String orderNum = currentOrder.OrderNumber;
+            String customerName = currentOrder.OrderShippingName;
+            String custTele = currentOrder.Phone;
+            String processDate = currentOrder.OrderProcessDate.ToString();
 
             Com.SharpZebra.ZebraCommands c = new Com.SharpZebra.ZebraCommands();
             // Coordinates are in printer dots with all text rotated 90 degrees; x_dim and y_dim
             // shift the whole label at once.
             c.Add(ZebraCommands.DrawBox(x_dim + 645, y_dim + 1, 3, x_dim + 800, y_dim + 315));
             // Only the first two characters of the bill-to name are printed at this large size.
-            c.Add(ZebraCommands.TextCommand(x_dim + 790, y_dim + 10, Commands.Codes.ElementRotation.ROTATE_90_DEGREES, Commands.Codes.StandardZebraFont.LARGE, 6, 9, false,  Trun(billToName,2)));
-            c.Add(ZebraCommands.TextCommand(x_dim + 795, y_dim + 335, Commands.Codes.ElementRotation.ROTATE_90_DEGREES, Commands.Codes.StandardZebraFont.LARGE, 4, 4, false, Trun(lot, 14)));
-            c.Add(ZebraCommands.TextCommand(x_dim + 700, y_dim + 335, Commands.Codes.ElementRotation.ROTATE_90_DEGREES, Commands.Codes.StandardZebraFont.LARGE, 4, 4, false, Trun(billToName, 14)));
+            c.Add(ZebraCommands.TextCommand(x_dim + 790, y_dim + 10, Commands.Codes.ElementRotation.ROTATE_90_DEGREES, Commands.Codes.StandardZebraFont.LARGE, 6, 9, false,  Truncate(billToName,2)));
+            c.Add(ZebraCommands.TextCommand(x_dim + 795, y_dim + 335, Commands.Codes.ElementRotation.ROTATE_90_DEGREES, Commands.Codes.StandardZebraFont.LARGE, 4, 4, false, Truncate(lot, 14)));
+            c.Add(ZebraCommands.TextCommand(x_dim + 700, y_dim + 335, Commands.Codes.ElementRotation.ROTATE_90_DEGREES, Commands.Codes.StandardZebraFont.LARGE, 4, 4, false, Truncate(billToName, 14)));
             c.Add(ZebraCommands.BarCodeCommand(x_dim + 590, y_dim + 10, Commands.Codes.ElementRotation.ROTATE_90_DEGREES, 3, 2, 7, 60, true, packageNum));
             c.Add(ZebraCommands.BarCodeCommand(x_dim + 480, y_dim + 10, Commands.Codes.ElementRotation.ROTATE_90_DEGREES, 3, 2, 7, 60, true, orderNum));
             c.Add(ZebraCommands.TextCommand(x_dim + 375, y_dim + 10, Commands.Codes.ElementRotation.ROTATE_90_DEGREES, Commands.Codes.StandardZebraFont.LARGE, 3, 3, false, "Customer Name:"));
@@ -384,7 +382,7 @@ namespace WPP_Console
         /// <summary>
         /// Used to truncate the names on the print out.
         /// </summary>
-        public static string Trun(string source, int length)
+        public static string Truncate(string source, int length)
         {
             // Returns the string unchanged when it is not longer than length; source must not be
             // null.
@@ -426,25 +424,22 @@ namespace WPP_Console
             {
                 int x_dim = 0, y_dim = 0;
 
-
-                Order printableOrder = currentOrder;
-
-                String billToName = printableOrder.OrderBillingName.Substring(0, printableOrder.OrderBillingName.IndexOf(' '));
-                String lot = printableOrder.OrderBillingName.Substring(printableOrder.OrderBillingName.IndexOf(' ') + 1, printableOrder.OrderBillingName.Length - 1 - printableOrder.OrderBillingName.IndexOf(' '));
+                String billToName = currentOrder.OrderBillingName.Substring(0, currentOrder.OrderBillingName.IndexOf(' '));
+                String lot = currentOrder.OrderBillingName.Substring(currentOrder.OrderBillingName.IndexOf(' ') + 1, currentOrder.OrderBillingName.Length - 1 - currentOrder.OrderBillingName.IndexOf(' '));
                 String packageNum = p.PackageNumber;
-                String orderNum = printableOrder.OrderNumber;
-                String customerName = printableOrder.OrderShippingName;
-                String custTele = printableOrder.Phone;
-                String processDate = printableOrder.OrderProcessDate.ToString();
+                String orderNum = currentOrder.OrderNumber;
+                String customerName = currentOrder.OrderShippingName;
+                String custTele = currentOrder.Phone;
+                String processDate = currentOrder.OrderProcessDate.ToString();
 
                 Com.SharpZebra.ZebraCommands c = new Com.SharpZebra.ZebraCommands();
                 c.Add(ZebraCommands.DrawBox(x_dim + 645, y_dim + 1, 3, x_dim + 800, y_dim + 315));
                 c.Add(ZebraCommands.TextCommand(x_dim + 790, y_dim + 10, Commands.Codes.ElementRotation.ROTATE_90_DEGREES,
-                                                Commands.Codes.StandardZebraFont.LARGE, 6, 9, false, Trun(billToName, 2)));
+                                                Commands.Codes.StandardZebraFont.LARGE, 6, 9, false, Truncate(billToName, 2)));
                 c.Add(ZebraCommands.TextCommand(x_dim + 795, y_dim + 335, Commands.Codes.ElementRotation.ROTATE_90_DEGREES,
-                                                Commands.Codes.StandardZebraFont.LARGE, 4, 4, false, Trun(lot, 14)));
+                                                Commands.Codes.StandardZebraFont.LARGE, 4, 4, false, Truncate(lot, 14)));
                 c.Add(ZebraCommands.TextCommand(x_dim + 700, y_dim + 335, Commands.Codes.ElementRotation.ROTATE_90_DEGREES,
-                                                Commands.Codes.StandardZebraFont.LARGE, 4, 4, false, Trun(billToName, 14)));
+                                                Commands.Codes.StandardZebraFont.LARGE, 4, 4, false, Truncate(billToName, 14)));
                 c.Add(ZebraCommands.BarCodeCommand(x_dim + 590, y_dim + 10, Commands.Codes.ElementRotation.ROTATE_90_DEGREES, 3,
                                                    2, 7, 60, true, packageNum));
                 c.Add(ZebraCommands.BarCodeCommand(x_dim + 480, y_dim + 10, Commands.Codes.ElementRotation.ROTATE_90_DEGREES, 3,
