@@ -17,32 +17,32 @@ namespace WPP_Console
             // pick a suitable one.
             foreach (string s in PrinterSettings.InstalledPrinters)
             {
-                comboBox1.Items.Add(s);
+                cmbPrinter.Items.Add(s);
             }
         }
 
-        private void button1_Click(object sender, RoutedEventArgs e)
+        private void btnCancel_Click(object sender, RoutedEventArgs e)
         {
             this.Close();
         }
 
-        private void button2_Click(object sender, RoutedEventArgs e)
+        private void btnSave_Click(object sender, RoutedEventArgs e)
         {
             // Save without a selection keeps the window open and leaves the printer setting
             // unchanged.
-            if (this.comboBox1.SelectedIndex == -1)
+            if (this.cmbPrinter.SelectedIndex == -1)
             {
                 MessageBox.Show("Please make a selection. Also ensure that your selection is a printer running Zebra label printer drivers.");
                 return;
             }
             else
             {
-                if (this.comboBox1.SelectedIndex >= 0)
+                if (this.cmbPrinter.SelectedIndex >= 0)
                 {
                     // AppSettings is read-only at run time, so the choice is saved to the
                     // program's config file and the section reloaded.
                     Configuration config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
-                    config.AppSettings.Settings["printer_name"].Value = this.comboBox1.SelectedItem.ToString();
+                    config.AppSettings.Settings["printer_name"].Value = this.cmbPrinter.SelectedItem.ToString();
                     config.Save(ConfigurationSaveMode.Modified);
                     ConfigurationManager.RefreshSection("appSettings");
                 }
