@@ -53,7 +53,7 @@ namespace WPP_Console
             // window and is handled in one place.
             this.AddHandler(CloseableTabItem.CloseTabEvent, new RoutedEventHandler(CloseTab));
             ResetDates();
-            _focusedDataGrid = OrderDataGrid1;
+            _focusedDataGrid = OrderDataGrid;
             _focusedTabItem = StartingTabItem;
 
             // This entry fills queries[0] so that ExecuteSearch can overwrite it by tab index.
@@ -107,7 +107,7 @@ namespace WPP_Console
             }
         }
 
-        private void OrderDataGrid1_MouseDoubleClick(object sender, MouseButtonEventArgs e)
+        private void OrderDataGrid_MouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
             if (_focusedDataGrid.SelectedItem == null)
                 return;
@@ -466,7 +466,7 @@ namespace WPP_Console
             _focusedDataGrid = newDataGrid;
             // Every grid shares one double-click handler, which works from the focused tab and not
             // from sender.
-            _focusedDataGrid.MouseDoubleClick += OrderDataGrid1_MouseDoubleClick;
+            _focusedDataGrid.MouseDoubleClick += OrderDataGrid_MouseDoubleClick;
             _focusedDataGrid.RowHeight = 25;
             ResetDates();
             queries.Add(orderquery);
@@ -535,7 +535,7 @@ namespace WPP_Console
                 newItem.Content = newDataGrid;
                 _focusedTabItem = newItem;
                 _focusedDataGrid = newDataGrid;
-                _focusedDataGrid.MouseDoubleClick += OrderDataGrid1_MouseDoubleClick;
+                _focusedDataGrid.MouseDoubleClick += OrderDataGrid_MouseDoubleClick;
                 _focusedDataGrid.RowHeight = 25;
                 _populateDataGrid(orderinfo);
                 _focusedTabItem.Header = "Boxed >30 days";
