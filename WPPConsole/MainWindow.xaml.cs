@@ -931,7 +931,6 @@ namespace WPP_Console
                             orderinfo = ServiceClient.GetOrders(orderquery);
                         else
                             return;
-                        orderinfo = ServiceClient.GetOrders(orderquery);
                     }
                     ResetDates();
                     tabpages[OrderTabControl.Items.IndexOf(_focusedTabItem)] = currentPage;
